@@ -128,14 +128,18 @@ public class ButtonController : InputBase {
 	public void MenuButton() { 
 		GameManager.Instance.LayoutTransition(GameManager.Scenes.Menu); 
 	}
-	public void PauseButton() {}
+	public void PauseButton() {
+		Time.timeScale = 0f;
+	}
 
     public void YouTubeButton()
     {
         Application.OpenURL("https://www.youtube.com/watch?v=VIDEO_ID&list=PLAYLIST_ID");
         GoogleAnalytics.Instance.LogEvent("hippo peppa", "YouTubeVideo", string.Empty, 0);
     }
-	public void ResumeButton() {}
+	public void ResumeButton() {
+		Time.timeScale = 1f;
+	}
 	public void RestartButton() { 
 		// Restart reloads the Playground scene in the same way as Play.
 		GameManager.Instance.LayoutTransition(GameManager.Scenes.Playground); 
