@@ -198,7 +198,7 @@ public class ButtonController : InputBase {
 
     #endregion
 
-    #region LinesManager Events
+    #region InputManager Events
     public override bool OnTouchDown(Vector2 point)
     {
         focus = true;
